@@ -12,7 +12,6 @@ namespace GerenciadorImpressao
         [STAThread]
         static void Main(string[] args)
         {
-            Application.SetHighDpiMode(HighDpiMode.SystemAware); 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             string caminhoArquivo = null;
@@ -23,8 +22,8 @@ namespace GerenciadorImpressao
                 caminhoArquivo = args[0];
             }
 
-            // caminhoArquivo stays null when no argument is given, so Form1 must accept null.
-            Application.Run(new Form1(caminhoArquivo));
+            // caminhoArquivo stays null when no argument is given, so TelaInicial must accept null.
+            Application.Run(new TelaInicial(caminhoArquivo));
         }
     }
 }

@@ -23,6 +23,7 @@ namespace GerenciadorImpressao
         /// </summary>
         private string strNomeArquivoChamou = "";
         private string? fileNameLocal;
+        private bool carregado;
 
 
         /// <summary>
@@ -121,7 +122,7 @@ namespace GerenciadorImpressao
 
                     var tCaminhoArquivoDadosJson = this.arquivoController.pastaDeInstalacao() + "dados.json";
 
-                    var tCaminhoDiretorioOrigemTxt = arquivoController.pastaDeInstalacao() + @"\DiretorioOriginal.txt";
+                    var tCaminhoDiretorioOrigemTxt = arquivoController.pastaDeInstalacao() + "DiretorioOriginal.txt";
 
 
                     // If either file is missing, this counts as a fresh install and the base data
@@ -157,6 +158,13 @@ namespace GerenciadorImpressao
 
         private void TelaInicial_Carregar(object sender, EventArgs e)
         {
+            // Under Mono, changing ShowInTaskbar below re-creates the window and raises Load again.
+            if (carregado)
+            {
+                return;
+            }
+            carregado = true;
+
             try
             {
                 this.Text = "Gerenciador De Impressão - SytaTra Version: " + Application.ProductVersion;
@@ -166,9 +174,7 @@ namespace GerenciadorImpressao
                 this.ShowInTaskbar = false;
                 this.Visible = false;
 
-                // Windows paths ignore case by default, so this is the same dados.json the
-                // constructors create.
-                var filePath = arquivoController.pastaDeInstalacao() + "Dados.json";
+                var filePath = arquivoController.pastaDeInstalacao() + "dados.json";
 
 
                 if (File.Exists(filePath))
@@ -347,7 +353,7 @@ namespace GerenciadorImpressao
             }
 
             string caminhoDiretorio = "teste";
-            string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste\\recibo-exemplo.sytatra";
+            string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste/recibo-exemplo.sytatra";
          
 
 
@@ -360,9 +366,7 @@ namespace GerenciadorImpressao
 
             strNomeImpressora = this.cboImpressora1.Text;
 
-            // This uses the receipt printer in dados as read at load, not the new Dados written by
-            // AplicaConfiguracoes.
-            impressoraController.imprimirReciboPartes(dados!.impressoraRecibo!, tNomeArquivoTeste);
+            impressoraController.imprimirReciboPartes(strNomeImpressora, tNomeArquivoTeste);
 
 
         }
@@ -378,7 +382,7 @@ namespace GerenciadorImpressao
             }
 
             string caminhoDiretorio = "teste";
-            string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste\\etiqueta-exemplo.sytatra";
+            string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste/etiqueta-exemplo.sytatra";
 
 
             if (!Directory.Exists(caminhoDiretorio))
@@ -386,9 +390,8 @@ namespace GerenciadorImpressao
                 Directory.CreateDirectory(caminhoDiretorio);
             }
 
-            // The test file path is passed in both file arguments. The label printer also comes
-            // from the data read at load.
-            printerController.PrinterAsync(dados, tNomeArquivoTeste, dados.impressoraEtiqueta!, "Roll Paper 80 x 297 mm", tNomeArquivoTeste, 1);
+            // The test file path is passed in both file arguments.
+            printerController.PrinterAsync(dados, tNomeArquivoTeste, this.cboImpressora2.Text, "Roll Paper 80 x 297 mm", tNomeArquivoTeste, 1);
         }
     }
 }

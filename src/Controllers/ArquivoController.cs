@@ -21,9 +21,8 @@ namespace GerenciadorImpressao.Controllers
         }
         public string arquivoPastadeOrigim()
         {
-            // pastaDeInstalacao already ends in a backslash, so this path has a doubled separator,
-            // which Windows accepts.
-            string path = pastaDeInstalacao() + @"\" + "DiretorioOriginal.txt";
+            // pastaDeInstalacao already ends in a backslash.
+            string path = pastaDeInstalacao() + "DiretorioOriginal.txt";
 
             if (File.Exists(path))
             {
@@ -65,6 +64,12 @@ namespace GerenciadorImpressao.Controllers
                 return;
             }
             Console.WriteLine("O arquivo não existe.");
+        }
+
+        // Cria o arquivo ou adiciona o conteúdo ao final dele.
+        public void criarArquivoOuAdicionaFInal(string filePath, string conteudo)
+        {
+            File.AppendAllText(filePath, conteudo);
         }
 
         /// <summary>
