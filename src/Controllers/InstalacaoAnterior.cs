@@ -91,9 +91,12 @@ namespace GerenciadorImpressao.Controllers
         {
             try
             {
-                foreach (var arquivo in Directory.GetFiles(arquivoController.pastaDeInstalacao()))
+                // The files are listed by their full path's prefix: where the backslash is no
+                // separator, pastaDeInstalacao() + name is a file beside the folder.
+                string prefixo = Path.GetFullPath(arquivoController.pastaDeInstalacao());
+                foreach (var arquivo in Directory.GetFiles(Path.GetDirectoryName(prefixo + "x")))
                 {
-                    if (arquivo.EndsWith(".exe") || arquivo.EndsWith(".dll"))
+                    if (arquivo.StartsWith(prefixo) && (arquivo.EndsWith(".exe") || arquivo.EndsWith(".dll")))
                     {
                         arquivoController.excluirArquivo(arquivo);
                     }
