@@ -3,10 +3,11 @@
 # cups-pdf backend writes each job as a PDF into ${HOME}/PDF/<queue> (the Out line of
 # /etc/cups/cups-pdf-<queue>.conf). Needs root and Debian's cups and printer-driver-cups-pdf.
 set -e
-pgrep -x cupsd >/dev/null || cupsd
-for i in $(seq 50); do lpstat -r >/dev/null 2>&1 && break; sleep 0.2; done
+rodando() { lpstat -r 2>/dev/null | grep -q "is running"; }
+rodando || cupsd
+for i in $(seq 50); do rodando && break; sleep 0.2; done
 for fila in RECIBO ETIQUETA; do
   echo "Out \${HOME}/PDF/$fila" > "/etc/cups/cups-pdf-$fila.conf"
-  lpadmin -p "$fila" -E -v "cups-pdf:/$fila" -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
+  lpadmin -p "$fila" -E -v "cups-pdf:/$fila" -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
 done
 lpstat -p
