@@ -249,6 +249,15 @@ namespace GerenciadorImpressao.Tests
             instalacao.deletaInstalacaoAnterior("");
             Assert.True(File.Exists(Path.Combine(arquivoController.pastaOrigim(), "GerenciadorImpressao.exe")));
 
+            // An older sibling folder that holds the program goes; the running one stays.
+            string irma = Path.Combine(arquivoController.pastaOrigim(), "..", "instalacao-anterior");
+            Directory.CreateDirectory(irma);
+            File.WriteAllText(Path.Combine(irma, "GerenciadorImpressao.exe"), "");
+            Directory.SetLastWriteTime(irma, DateTime.Now.AddYears(-1));
+            instalacao.deletaTodasInstalacoesAnteriores().Wait();
+            Assert.False(Directory.Exists(irma));
+            Assert.True(File.Exists(Path.Combine(arquivoController.pastaOrigim(), "GerenciadorImpressao.exe")));
+
             // The older manager's programs go, its data stays.
             File.WriteAllText(arquivoController.pastaDeInstalacao() + "Antigo.exe", "");
             File.WriteAllText(arquivoController.pastaDeInstalacao() + "Antigo.dll", "");
