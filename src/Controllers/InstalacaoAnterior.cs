@@ -16,11 +16,11 @@ namespace GerenciadorImpressao.Controllers
                 string? recibo = dados.impressoraRecibo?.ToUpper();
                 string? etiqueta = dados.impressoraEtiqueta?.ToUpper();
 
-                if (recibo != null && tela.cboImpressora1.Items.Contains(recibo))
+                if (tela.cboImpressora1.Items.Contains(recibo))
                 {
                     tela.cboImpressora1.SelectedItem = recibo;
                 }
-                if (etiqueta != null && tela.cboImpressora2.Items.Contains(etiqueta))
+                if (tela.cboImpressora2.Items.Contains(etiqueta))
                 {
                     tela.cboImpressora2.SelectedItem = etiqueta;
                 }
