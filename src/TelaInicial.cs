@@ -156,7 +156,7 @@ namespace GerenciadorImpressao
 
         }
 
-        private void TelaInicial_Carregar(object sender, EventArgs e)
+        private async void TelaInicial_Carregar(object sender, EventArgs e)
         {
             // Under Mono, changing ShowInTaskbar below re-creates the window and raises Load again.
             if (carregado)
@@ -196,7 +196,7 @@ namespace GerenciadorImpressao
                     this.ShowInTaskbar = false;
                     this.Visible = false;
                     // Print-on-open mode: the file is printed and the app exits.
-                    impressoraController.ImprimiDeletaArquivoAsync(strNomeArquivoChamou, this, dados);
+                    await impressoraController.ImprimiDeletaArquivoAsync(strNomeArquivoChamou, this, dados);
                     Application.Exit();
                 }
 
@@ -352,13 +352,11 @@ namespace GerenciadorImpressao
                return;
             }
 
-            string caminhoDiretorio = "teste";
+            string caminhoDiretorio = arquivoController.arquivoPastadeOrigim() + "teste";
             string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste/recibo-exemplo.sytatra";
          
 
 
-            // This relative path resolves against the current working directory, not against
-            // arquivoPastadeOrigim, where the test file is read from.
             if (!Directory.Exists(caminhoDiretorio))
             {
                 Directory.CreateDirectory(caminhoDiretorio);
@@ -381,7 +379,7 @@ namespace GerenciadorImpressao
                 return;
             }
 
-            string caminhoDiretorio = "teste";
+            string caminhoDiretorio = arquivoController.arquivoPastadeOrigim() + "teste";
             string tNomeArquivoTeste = arquivoController.arquivoPastadeOrigim() + "teste/etiqueta-exemplo.sytatra";
 
 

@@ -11,8 +11,7 @@ namespace GerenciadorImpressao.Controllers
 
         /// <summary>
         /// Prints the file on the label printer when its name contains "etiqueta", else on the
-        /// receipt printer, then deletes it. Everything runs before the first return, since the
-        /// caller exits right after the call.
+        /// receipt printer, then deletes it.
         /// </summary>
         public async Task ImprimiDeletaArquivoAsync(string arquivo, TelaInicial tela, Dados dados)
         {

@@ -10,15 +10,15 @@ namespace GerenciadorImpressao.Controllers
     public class PrinterController
     {
         /// <summary>
-        /// Reads the receipt printer name; opening keys writable needs registry write rights, and
-        /// any failure, including a missing key or value, returns an empty string.
+        /// Reads the receipt printer name; any failure, including a missing key or value, returns
+        /// an empty string.
         /// </summary>
         public string Recibo()
         {
             try
             {
-                RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software", true);
-                var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set", true);
+                using RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software");
+                using var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set");
                 string ValorRecibo = subKeyAppAndCor.GetValue("Impressora Recibo").ToString();
                 return ValorRecibo;
             }
@@ -34,8 +34,8 @@ namespace GerenciadorImpressao.Controllers
         {
             try
             {
-                RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software", true);
-                var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set", true);
+                using RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software");
+                using var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set");
                 string valor = subKeyAppAndCor.GetValue("Impressora Etiqueta").ToString();
                 return valor;
             }
