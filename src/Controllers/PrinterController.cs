@@ -17,10 +17,9 @@ namespace GerenciadorImpressao.Controllers
         {
             try
             {
-                using RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software");
-                using var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set");
-                string ValorRecibo = subKeyAppAndCor.GetValue("Impressora Recibo").ToString();
-                return ValorRecibo;
+                using RegistryKey chaveSoftware = Registry.LocalMachine.OpenSubKey("Software");
+                using var chaveVisualSet = chaveSoftware.OpenSubKey("Visual Set");
+                return chaveVisualSet.GetValue("Impressora Recibo").ToString();
             }
             catch
             {
@@ -34,10 +33,9 @@ namespace GerenciadorImpressao.Controllers
         {
             try
             {
-                using RegistryKey regAppAndCor = Registry.LocalMachine.OpenSubKey("Software");
-                using var subKeyAppAndCor = regAppAndCor.OpenSubKey("Visual Set");
-                string valor = subKeyAppAndCor.GetValue("Impressora Etiqueta").ToString();
-                return valor;
+                using RegistryKey chaveSoftware = Registry.LocalMachine.OpenSubKey("Software");
+                using var chaveVisualSet = chaveSoftware.OpenSubKey("Visual Set");
+                return chaveVisualSet.GetValue("Impressora Etiqueta").ToString();
             }
             catch
             {
