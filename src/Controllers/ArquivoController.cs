@@ -11,8 +11,7 @@ namespace GerenciadorImpressao.Controllers
     {
         public string pastaOrigim()
         {
-            string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            return baseDirectory;
+            return AppDomain.CurrentDomain.BaseDirectory;
         }
         public string pastaDeInstalacao()
         {
@@ -88,14 +87,12 @@ namespace GerenciadorImpressao.Controllers
                 string parentDirectory = Directory.GetParent(fileDirectory).FullName;
 
                 // Obter uma lista de diretórios no caminho especificado
-                List<string> os = Directory
+                return Directory
                     .GetDirectories(parentDirectory)
                     .Select(d => new DirectoryInfo(d))
                     .OrderBy(d => d.LastWriteTime) // Ordenar pela data de modificação
                     .Select(d => d.FullName) // Selecionar apenas os caminhos completos
                     .ToList();
-
-                return os;
             }
             catch(Exception e)
             {
