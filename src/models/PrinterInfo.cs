@@ -15,9 +15,9 @@ namespace GerenciadorImpressao.models
         /// Copies the name, default paper size and printable area out of the given settings; it
         /// ignores the instance it is called on and returns a new object.
         /// </summary>
-        public  PrinterInfo ConvertStringToPrinterInfo(PrinterSettings printerSettings)
+        public PrinterInfo ConvertPrinterSettingsToPrinterInfo(PrinterSettings printerSettings)
         {
-            PrinterInfo infor = new PrinterInfo
+            return new PrinterInfo
             {
                 Nome = printerSettings.PrinterName,
                 TamanhoFolhaPadrao = printerSettings.DefaultPageSettings.PaperSize.ToString(),
@@ -29,7 +29,6 @@ namespace GerenciadorImpressao.models
                     Height = printerSettings.DefaultPageSettings.PrintableArea.Height,
                 }
             };
-            return infor;
         }
     }
 }
